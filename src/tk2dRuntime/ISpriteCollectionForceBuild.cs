@@ -1,0 +1,11 @@
+namespace tk2dRuntime
+{
+    /// <summary>
+    /// Lets objects that use a sprite collection rebuild when that collection changes.
+    /// </summary>
+    public interface ISpriteCollectionForceBuild
+    {
+        bool UsesSpriteCollection(tk2dSpriteCollectionData spriteCollection);
+        void ForceBuild();
+    }
+}
