@@ -176,6 +176,7 @@ public class LevelManager : MonoBehaviour {
             myInstance = this;
         }
         sc.speed = 0.37f;
+        sc1.speed = 0.1f;
         progressBar.Value = 0;
         
         layerX.SetScrollMod(0);
@@ -494,7 +495,7 @@ public class LevelManager : MonoBehaviour {
     public void RandomLevel()
     {
         // Every level spawns at the same point. Only normal levels are stored in levelActive.
-        int position = Random.Range(0, 11);
+        int position = Random.Range(0, 12);
         if (Character.checkRangeMode == true)
         {
             Instantiate(rageModeLevel, new Vector3(0, -15.14f, -0.1f), transform.rotation);
