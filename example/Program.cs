@@ -31,11 +31,11 @@ public static class Program
         string error = null;
         switch (words[0])
         {
-            case "wait" when words.Length == 2: Engine.Run(Number(words[1])); return;
+            case "wait" when words.Length == 2 && Number(words[1], out float seconds): Engine.Run(seconds); return;
             case "tap": Engine.Tap(); break;
             case "press" when words.Length == 2: error = Press(words[1]); break;
             case "hit" when words.Length == 2: error = Hit(words[1]); break;
-            case "slide" when words.Length == 3: error = Slide(words[1], Number(words[2])); break;
+            case "slide" when words.Length == 3 && Number(words[2], out float value): error = Slide(words[1], value); break;
             case "show": Show(); return;
             default: error = "unknown command"; break;
         }
@@ -43,7 +43,10 @@ public static class Program
         else Engine.Frame();
     }
 
-    static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+    static bool Number(string word, out float value)
+    {
+        return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+    }
 
     static string Press(string name)
     {

@@ -10,7 +10,11 @@ using Xunit;
 /// <summary>Starts each test with no saved values and drives the scenes that example/ builds.</summary>
 public abstract class GameTest
 {
-    protected GameTest() { PlayerPrefs.DeleteAll(); }
+    protected GameTest()
+    {
+        PlayerPrefs.DeleteAll();
+        HomeManager.showSetting = false;
+    }
 
     protected static void Load(string scene) { Program.Start(scene); }
 

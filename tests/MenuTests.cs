@@ -40,7 +40,6 @@ public class MenuTests : GameTest
             Run("press Setting", "wait 0.1", "press " + page);
             Assert.Equal(page, Scene);
         }
-        HomeManager.showSetting = false;
     }
 
     [Fact]
@@ -58,6 +57,5 @@ public class MenuTests : GameTest
         Load("Home");
         Run("wait 0.1", "press Setting", "wait 0.1");
         Assert.Equal(0.5f, Find<tk2dUIProgressBar>("SFXBar").Value);
-        HomeManager.showSetting = false;
     }
 }
