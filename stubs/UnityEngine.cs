@@ -27,7 +27,6 @@ namespace UnityEngine
     public struct Quaternion
     {
         public float x, y, z;
-        public static Quaternion identity { get { return new Quaternion(); } }
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { x = x, y = y, z = z }; }
     }
 
