@@ -228,8 +228,8 @@ public class LevelManager : MonoBehaviour {
     public void UpdateSpeed()
     {
         // Each distance band raises speeds by 5% once, e.g. obstacle speed 30 -> 31.5 -> 33.075.
-        // The stepped values are kept as the after-rage speeds, so stopRageMode resumes at this
-        // pace instead of the base one.
+        // The after-rage speeds take the same step, also during rage, so stopRageMode resumes at
+        // this pace instead of the base or the rage one.
         if (distance > 500 && distance <= 999 && !increaseSpeed1)
         {
             bgVeleocity += bgVeleocity * 0.05f;
@@ -237,8 +237,8 @@ public class LevelManager : MonoBehaviour {
             baseVeleocity += baseVeleocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode = obstacleVeleocity;
-            speedBaseAfterRateMode = baseVeleocity;
+            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
+            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
 
             increaseSpeed1 = true;
         }
@@ -249,8 +249,8 @@ public class LevelManager : MonoBehaviour {
             baseVeleocity += baseVeleocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode = obstacleVeleocity;
-            speedBaseAfterRateMode = baseVeleocity;
+            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
+            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
             increaseSpeed2 = true;
         }
         else if (distance > 1500 && distance <= 2499 && !increaseSpeed3)
@@ -260,8 +260,8 @@ public class LevelManager : MonoBehaviour {
             baseVeleocity += baseVeleocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode = obstacleVeleocity;
-            speedBaseAfterRateMode = baseVeleocity;
+            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
+            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
             increaseSpeed3 = true;
         }
         else if (distance > 2500 && !increaseSpeed5)
@@ -272,8 +272,8 @@ public class LevelManager : MonoBehaviour {
             baseVeleocity += baseVeleocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode = obstacleVeleocity;
-            speedBaseAfterRateMode = baseVeleocity;
+            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
+            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
             increaseSpeed5 = true;
         }
     }
@@ -478,6 +478,8 @@ public class LevelManager : MonoBehaviour {
         obstacleVeleocity = speedObstacleNormal;
         baseVeleocity = speedBaseNormal;
         obstacleVeleocityReverse = speedObstacleNormalReverse;
+        speedObstacleAfterRateMode = speedObstacleNormal;
+        speedBaseAfterRateMode = speedBaseNormal;
     }
 
     //Set rageMode Speed

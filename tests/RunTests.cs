@@ -100,6 +100,8 @@ public class RunTests : GameTest
         Run("wait 8");
         Assert.False(Character.checkRangeMode);
         Assert.Equal(6.5f, Scroll);
+        Assert.True(LevelManager.distance > 500);
+        Assert.Equal(30f * 1.05f, LevelManager.obstacleVeleocity, 0.001f);
         Assert.Equal(1.5f, Level.pointLight.intensity);
         Assert.Equal(0f, Level.progressBar.Value);
         Assert.False(Level.character.renderer.enabled);
