@@ -85,9 +85,9 @@ public class Character : MonoBehaviour {
     {
         sc.speed = 0;
         sc1.speed = 0;
-        LevelManager.obstacleVeleocity = 0;
-        LevelManager.obstacleVeleocityReverse = 0;
-        LevelManager.baseVeleocity = 0;
+        LevelManager.obstacleVelocity = 0;
+        LevelManager.obstacleVelocityReverse = 0;
+        LevelManager.baseVelocity = 0;
     }
 
     //Blink for about a second after rage or fast mode ends

@@ -76,10 +76,10 @@ public class LevelManager : MonoBehaviour {
     private float speedBaseNormal = 24.5f;
 
     //static speed of background, obtacles ,base to apply give another Script
-    public static float bgVeleocity;
-    public static float obstacleVeleocity;
-    public static float obstacleVeleocityReverse;
-    public static float baseVeleocity;
+    public static float bgVelocity;
+    public static float obstacleVelocity;
+    public static float obstacleVelocityReverse;
+    public static float baseVelocity;
 
     //static distance, score, kill ,coin to apply give another Script
     public static int distance;
@@ -232,9 +232,9 @@ public class LevelManager : MonoBehaviour {
         // this pace instead of the base or the rage one.
         if (distance > 500 && distance <= 999 && !increaseSpeed1)
         {
-            bgVeleocity += bgVeleocity * 0.05f;
-            obstacleVeleocity += obstacleVeleocity * 0.05f;
-            baseVeleocity += baseVeleocity * 0.05f;
+            bgVelocity += bgVelocity * 0.05f;
+            obstacleVelocity += obstacleVelocity * 0.05f;
+            baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
             speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
@@ -244,9 +244,9 @@ public class LevelManager : MonoBehaviour {
         }
         else if (distance > 1000 && distance <= 1499 && !increaseSpeed2)
         {
-            bgVeleocity += bgVeleocity * 0.05f;
-            obstacleVeleocity += obstacleVeleocity * 0.05f;
-            baseVeleocity += baseVeleocity * 0.05f;
+            bgVelocity += bgVelocity * 0.05f;
+            obstacleVelocity += obstacleVelocity * 0.05f;
+            baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
             speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
@@ -255,9 +255,9 @@ public class LevelManager : MonoBehaviour {
         }
         else if (distance > 1500 && distance <= 2499 && !increaseSpeed3)
         {
-            bgVeleocity += bgVeleocity * 0.05f;
-            obstacleVeleocity += obstacleVeleocity * 0.05f;
-            baseVeleocity += baseVeleocity * 0.05f;
+            bgVelocity += bgVelocity * 0.05f;
+            obstacleVelocity += obstacleVelocity * 0.05f;
+            baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
             speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
@@ -267,9 +267,9 @@ public class LevelManager : MonoBehaviour {
         else if (distance > 2500 && !increaseSpeed5)
         {
             // In the last band the background gains 50% while the rest gain 5%.
-            bgVeleocity += bgVeleocity * 0.5f;
-            obstacleVeleocity += obstacleVeleocity * 0.05f;
-            baseVeleocity += baseVeleocity * 0.05f;
+            bgVelocity += bgVelocity * 0.5f;
+            obstacleVelocity += obstacleVelocity * 0.05f;
+            baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
             speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
@@ -459,9 +459,9 @@ public class LevelManager : MonoBehaviour {
         layerX.SetScrollMod(speedBgNormalX);
         layerY.SetScrollMod(speedBgNormalY);
         // Restores the distance-stepped speeds, not the base ones.
-        obstacleVeleocity = speedObstacleAfterRateMode;
-        baseVeleocity = speedBaseAfterRateMode;
-        obstacleVeleocityReverse = speedObstacleNormalReverse;
+        obstacleVelocity = speedObstacleAfterRateMode;
+        baseVelocity = speedBaseAfterRateMode;
+        obstacleVelocityReverse = speedObstacleNormalReverse;
         characterObj.rigidbody.useGravity = true;
         characterObj.rigidbody.isKinematic = false;
         characterObj.collider.isTrigger = false;
@@ -475,9 +475,9 @@ public class LevelManager : MonoBehaviour {
     {
         layerX.SetScrollMod(speedBgNormalX);
         layerY.SetScrollMod(speedBgNormalY);
-        obstacleVeleocity = speedObstacleNormal;
-        baseVeleocity = speedBaseNormal;
-        obstacleVeleocityReverse = speedObstacleNormalReverse;
+        obstacleVelocity = speedObstacleNormal;
+        baseVelocity = speedBaseNormal;
+        obstacleVelocityReverse = speedObstacleNormalReverse;
         speedObstacleAfterRateMode = speedObstacleNormal;
         speedBaseAfterRateMode = speedBaseNormal;
     }
@@ -487,9 +487,9 @@ public class LevelManager : MonoBehaviour {
     {
         layerX.SetScrollMod(speedBgRageModeX);
         layerY.SetScrollMod(speedBgRageModeY);
-        obstacleVeleocity = speedObstacleRageMode;
-        baseVeleocity = speedBaseRageMode;
-        obstacleVeleocityReverse = speedObstacleRageModeReverse;
+        obstacleVelocity = speedObstacleRageMode;
+        baseVelocity = speedBaseRageMode;
+        obstacleVelocityReverse = speedObstacleRageModeReverse;
     }
 
     //Create a random level (prefab)
@@ -625,9 +625,9 @@ public class LevelManager : MonoBehaviour {
     void StopScroll()
     {
         // All scrolling stops while the character falls back in.
-        obstacleVeleocity = 0;
-        baseVeleocity = 0;
-        obstacleVeleocityReverse = 0;
+        obstacleVelocity = 0;
+        baseVelocity = 0;
+        obstacleVelocityReverse = 0;
         layerX.SetScrollMod(0);
         layerY.SetScrollMod(0);
     }    

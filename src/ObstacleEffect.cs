@@ -16,7 +16,7 @@ public class ObstacleEffect : MonoBehaviour {
 	void Update () {
         if (LevelManager.startGame)
         {
-            float moving = Time.deltaTime * LevelManager.baseVeleocity;
+            float moving = Time.deltaTime * LevelManager.baseVelocity;
             transform.localPosition = new Vector3(transform.localPosition.x - moving, transform.localPosition.y, transform.localPosition.z);
         }
 

@@ -18,7 +18,7 @@ public class RunTests : GameTest
         Assert.True(Level.character.rigidbody.velocity.y > 0);
         Run("wait 4");
         Assert.True(LevelManager.distance > 500);
-        Assert.Equal(30f * 1.05f, LevelManager.obstacleVeleocity, 0.001f);
+        Assert.Equal(30f * 1.05f, LevelManager.obstacleVelocity, 0.001f);
         Assert.Equal(0.37f * 1.05f, sc.speed, 0.001f);
     }
 
@@ -87,7 +87,7 @@ public class RunTests : GameTest
         Run("hit Coin");
         Assert.True(Character.checkRangeMode);
         Assert.Equal(12.5f, Scroll);
-        Assert.Equal(117.56f, LevelManager.obstacleVeleocity);
+        Assert.Equal(117.56f, LevelManager.obstacleVelocity);
         Assert.Equal(0.2f, Level.pointLight.intensity);
         Assert.NotNull(Object("Flash"));
         Assert.NotNull(Object("rageModeLevel(Clone)"));
@@ -101,7 +101,7 @@ public class RunTests : GameTest
         Assert.False(Character.checkRangeMode);
         Assert.Equal(6.5f, Scroll);
         Assert.True(LevelManager.distance > 500);
-        Assert.Equal(30f * 1.05f, LevelManager.obstacleVeleocity, 0.001f);
+        Assert.Equal(30f * 1.05f, LevelManager.obstacleVelocity, 0.001f);
         Assert.Equal(1.5f, Level.pointLight.intensity);
         Assert.Equal(0f, Level.progressBar.Value);
         Assert.False(Level.character.renderer.enabled);
