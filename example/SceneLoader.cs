@@ -50,8 +50,8 @@ public static class SceneLoader
 
     static void Game()
     {
-        SpawnEnemy.startRage = 2;
-        SpawnEnemy.endRage = 4;
+        SpawnEnemy.startRange = 2;
+        SpawnEnemy.endRange = 4;
         LevelManager level = Add<LevelManager>("LevelManager");
         level.currentLife = 3;
         for (int i = 0; i < 12; i++) Set(level, "level" + i, Engine.Prefab("level" + i));

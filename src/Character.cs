@@ -9,7 +9,7 @@ public class Character : MonoBehaviour {
 
     //Set when the last life is lost and while rage or fast mode runs
     public static bool isDie;
-    public static bool checkRangeMode;
+    public static bool checkRageMode;
 
     //Upward velocity of a jump
     private float jumpVelocity = 25f;
@@ -17,11 +17,11 @@ public class Character : MonoBehaviour {
     void Start () {
         // Statics outlive a scene load, so a run never starts dead or in rage mode.
         isDie = false;
-        checkRangeMode = false;
+        checkRageMode = false;
     }
 
     void Update () {
-        if (Input.GetMouseButtonDown(0) && LevelManager.startGame && !isDie && !checkRangeMode)
+        if (Input.GetMouseButtonDown(0) && LevelManager.startGame && !isDie && !checkRageMode)
         {
             rigidbody.velocity = new Vector3(0, jumpVelocity, 0);
         }
@@ -54,7 +54,7 @@ public class Character : MonoBehaviour {
         string tag = other.gameObject.tag;
         LevelManager level = LevelManager.Instance;
         //In rage mode obstacles are killed
-        if ((tag == "Enemy" || tag == "Dog") && checkRangeMode)
+        if ((tag == "Enemy" || tag == "Dog") && checkRageMode)
         {
             LevelManager.kill++;
             Destroy(other.gameObject);
@@ -63,7 +63,7 @@ public class Character : MonoBehaviour {
         {
             LevelManager.coin++;
             level.UpdateCoin();
-            if (!checkRangeMode)
+            if (!checkRageMode)
             {
                 level.increaseRageMode();
             }

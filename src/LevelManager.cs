@@ -62,8 +62,8 @@ public class LevelManager : MonoBehaviour {
     public tk2dUIProgressBar progressBar;
 
     //Base velocity and obtacles velocity in game
-    private float speedBaseAfterRateMode;
-    private float speedObstacleAfterRateMode;
+    private float speedBaseAfterRageMode;
+    private float speedObstacleAfterRageMode;
     private float speedBgRageModeX = 12.5f;
     private float speedBgRageModeY = 10.5f;
     private float speedBgNormalX = 6.5f;
@@ -237,8 +237,8 @@ public class LevelManager : MonoBehaviour {
             baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
-            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
+            speedObstacleAfterRageMode += speedObstacleAfterRageMode * 0.05f;
+            speedBaseAfterRageMode += speedBaseAfterRageMode * 0.05f;
 
             increaseSpeed1 = true;
         }
@@ -249,8 +249,8 @@ public class LevelManager : MonoBehaviour {
             baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
-            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
+            speedObstacleAfterRageMode += speedObstacleAfterRageMode * 0.05f;
+            speedBaseAfterRageMode += speedBaseAfterRageMode * 0.05f;
             increaseSpeed2 = true;
         }
         else if (distance > 1500 && distance <= 2499 && !increaseSpeed3)
@@ -260,8 +260,8 @@ public class LevelManager : MonoBehaviour {
             baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
-            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
+            speedObstacleAfterRageMode += speedObstacleAfterRageMode * 0.05f;
+            speedBaseAfterRageMode += speedBaseAfterRageMode * 0.05f;
             increaseSpeed3 = true;
         }
         else if (distance > 2500 && !increaseSpeed5)
@@ -272,8 +272,8 @@ public class LevelManager : MonoBehaviour {
             baseVelocity += baseVelocity * 0.05f;
             sc.speed += sc.speed * 0.05f;
 
-            speedObstacleAfterRateMode += speedObstacleAfterRateMode * 0.05f;
-            speedBaseAfterRateMode += speedBaseAfterRateMode * 0.05f;
+            speedObstacleAfterRageMode += speedObstacleAfterRageMode * 0.05f;
+            speedBaseAfterRageMode += speedBaseAfterRageMode * 0.05f;
             increaseSpeed5 = true;
         }
     }
@@ -399,7 +399,7 @@ public class LevelManager : MonoBehaviour {
             // Kept before the rage speeds overwrite the scroll settings.
             currentSpeed = sc.speed;
             RageModeVelocity();
-            Character.checkRangeMode = true;
+            Character.checkRageMode = true;
             StartCoroutine(stopRageMode());
         }
     }
@@ -419,14 +419,14 @@ public class LevelManager : MonoBehaviour {
             characterObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
             currentSpeed = sc.speed;
             RageModeVelocity();
-            Character.checkRangeMode = true;
+            Character.checkRageMode = true;
             StartCoroutine(StopFastSpeedMode());
         }
     }
     IEnumerator StopFastSpeedMode()
     {
         yield return new WaitForSeconds(8);
-        Character.checkRangeMode = false;
+        Character.checkRageMode = false;
         // Cleared so scoring falls back to 10 per step.
         rageModeStart = 0;
         ResetVelocity();
@@ -455,12 +455,12 @@ public class LevelManager : MonoBehaviour {
     {
         yield return new WaitForSeconds(8);
         pointLight.intensity = 1.5f;
-        Character.checkRangeMode = false;
+        Character.checkRageMode = false;
         layerX.SetScrollMod(speedBgNormalX);
         layerY.SetScrollMod(speedBgNormalY);
         // Restores the distance-stepped speeds, not the base ones.
-        obstacleVelocity = speedObstacleAfterRateMode;
-        baseVelocity = speedBaseAfterRateMode;
+        obstacleVelocity = speedObstacleAfterRageMode;
+        baseVelocity = speedBaseAfterRageMode;
         obstacleVelocityReverse = speedObstacleNormalReverse;
         characterObj.rigidbody.useGravity = true;
         characterObj.rigidbody.isKinematic = false;
@@ -478,8 +478,8 @@ public class LevelManager : MonoBehaviour {
         obstacleVelocity = speedObstacleNormal;
         baseVelocity = speedBaseNormal;
         obstacleVelocityReverse = speedObstacleNormalReverse;
-        speedObstacleAfterRateMode = speedObstacleNormal;
-        speedBaseAfterRateMode = speedBaseNormal;
+        speedObstacleAfterRageMode = speedObstacleNormal;
+        speedBaseAfterRageMode = speedBaseNormal;
     }
 
     //Set rageMode Speed
@@ -498,7 +498,7 @@ public class LevelManager : MonoBehaviour {
     {
         // Every level spawns at the same point. Only normal levels are stored in levelActive.
         int position = Random.Range(0, 12);
-        if (Character.checkRangeMode == true)
+        if (Character.checkRageMode == true)
         {
             Instantiate(rageModeLevel, new Vector3(0, -15.14f, -0.1f), transform.rotation);
         }

@@ -4,12 +4,12 @@ using System.Collections;
 public class SpawnEnemy : MonoBehaviour {
 	public GameObject enemyPrefab;
 		private float spawnTime;			// The amount of time between each spawn.
-	public static float startRage;
-	public static float endRage;
+	public static float startRange;
+	public static float endRange;
 	void Start () {
-		// startRage and endRage are static and shared by all spawners, so set them before Start
+		// startRange and endRange are static and shared by all spawners, so set them before Start
 		// runs.
-		spawnTime=Random.Range(startRage,endRage);
+		spawnTime=Random.Range(startRange,endRange);
 						StartCoroutine (Spawn ());
 		}
 
@@ -25,7 +25,7 @@ public class SpawnEnemy : MonoBehaviour {
 	IEnumerator Spawn(){
 				yield return new WaitForSeconds (spawnTime);
 				Instantiate (enemyPrefab, transform.position, transform.rotation);
-				spawnTime=Random.Range(startRage,endRage);
+				spawnTime=Random.Range(startRange,endRange);
 				StartCoroutine (Spawn ());
 				
 	}

@@ -3,8 +3,8 @@ using UnityEngine;
 public class SpawnHole : MonoBehaviour {
 	public GameObject enemyPrefab;
 	private float spawnTime;
-	public static float startRage;
-	public static float endRage;
+	public static float startRange;
+	public static float endRange;
 	private float spawnDelay=1f;
 	// Use this for initialization
 	void Start () {

@@ -83,9 +83,9 @@ public class RunTests : GameTest
         StartRun();
         Run("wait 0.5");
         for (int i = 0; i < 50; i++) Run("hit Coin");
-        Assert.False(Character.checkRangeMode);
+        Assert.False(Character.checkRageMode);
         Run("hit Coin");
-        Assert.True(Character.checkRangeMode);
+        Assert.True(Character.checkRageMode);
         Assert.Equal(12.5f, Scroll);
         Assert.Equal(117.56f, LevelManager.obstacleVelocity);
         Assert.Equal(0.2f, Level.pointLight.intensity);
@@ -98,7 +98,7 @@ public class RunTests : GameTest
         Assert.Equal(2, LevelManager.kill);
         Assert.Equal(3, Level.currentLife);
         Run("wait 8");
-        Assert.False(Character.checkRangeMode);
+        Assert.False(Character.checkRageMode);
         Assert.Equal(6.5f, Scroll);
         Assert.True(LevelManager.distance > 500);
         Assert.Equal(30f * 1.05f, LevelManager.obstacleVelocity, 0.001f);
