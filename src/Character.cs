@@ -38,7 +38,7 @@ public class Character : MonoBehaviour {
         //Crashed with an obstacle: lose 1 life, respawn while lives are left
         else if ((tag == "Enemy" || tag == "Dog") && !isDie)
         {
-            stopScoll();
+            stopScroll();
             LevelManager level = LevelManager.Instance;
             level.currentLife -= 1;
             if (level.currentLife > 0)
@@ -81,7 +81,7 @@ public class Character : MonoBehaviour {
     }
 
     //Stop background, obstacles and base; RevertLife sets them going again
-    public void stopScoll()
+    public void stopScroll()
     {
         sc.speed = 0;
         sc1.speed = 0;

@@ -27,7 +27,7 @@ public class HomeManager : MonoBehaviour {
 
     public void Shop() {
         audioManager.select();
-        ShopController.scenceBackReturn = "Home";
+        ShopController.sceneBackReturn = "Home";
         Application.LoadLevel("Shop");
     }
 

@@ -319,7 +319,7 @@ public class LevelManager : MonoBehaviour {
             if (extraLife == 0)
             {
                 Character.isDie = true;
-                character.stopScoll();
+                character.stopScroll();
                 audioManager.MCDie();
                 StartCoroutine(Gameover());
                 // Set once the die sequence has started, so later calls skip this branch.

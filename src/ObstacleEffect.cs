@@ -9,7 +9,7 @@ public class ObstacleEffect : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        StartCoroutine(LifeCicle());
+        StartCoroutine(LifeCycle());
 	}
 	
 	// Update is called once per frame
@@ -23,7 +23,7 @@ public class ObstacleEffect : MonoBehaviour {
         if (transform.localPosition.x < -37f) Destroy(gameObject);
 	}
 
-    IEnumerator LifeCicle()
+    IEnumerator LifeCycle()
     {
         yield return new WaitForSeconds(0.55f);
         Destroy(gameObject);

@@ -81,9 +81,9 @@ public class Result : MonoBehaviour {
         ResetShop();
         int position = Random.Range(0,2);
         if (position == 0) {
-            ShopController.scenceBackReturn = "mainGame";
+            ShopController.sceneBackReturn = "mainGame";
         } else if (position == 1) {
-            ShopController.scenceBackReturn = "mainGame2";
+            ShopController.sceneBackReturn = "mainGame2";
         }
         Application.LoadLevel("Shop");
     }

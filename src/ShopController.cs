@@ -30,7 +30,7 @@ public class ShopController : MonoBehaviour {
     /// <summary>
     /// Static, so the value Result sets before loading Shop survives the scene change.
     /// </summary>
-    public static string scenceBackReturn;
+    public static string sceneBackReturn;
 	
 	void Start () {
         confirmBuyItem.SetActive(false);
@@ -222,10 +222,10 @@ public class ShopController : MonoBehaviour {
     {
         audioManager.select();
         // Null when nothing set it before the shop opened, so Back falls back to Home.
-        if (scenceBackReturn == null) {
-            scenceBackReturn = "Home";
+        if (sceneBackReturn == null) {
+            sceneBackReturn = "Home";
         }
         AdMobAndroid.hideBanner(true);
-        Application.LoadLevel(scenceBackReturn);
+        Application.LoadLevel(sceneBackReturn);
     }
 }
