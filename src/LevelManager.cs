@@ -340,12 +340,12 @@ public class LevelManager : MonoBehaviour {
     {
         // Each slot puts a "life" sprite at z -0.51 just in front of "life_w" at -0.5, so hiding
         // the front one shows the back one. Slots are 3 units apart, starting at x -7.5.
-        GameObject youLife = (GameObject)Instantiate(Resources.Load("life"));
+        GameObject life = (GameObject)Instantiate(Resources.Load("life"));
         float position = -7.5f + i * 3;
-        youLife.transform.position = new Vector3(position, 14.5f, -0.51f);
-        listLife.Add(youLife);
-        GameObject youWhiteLife = (GameObject)Instantiate(Resources.Load("life_w"));
-        youWhiteLife.transform.position = new Vector3(position, 14.5f, -0.5f);
+        life.transform.position = new Vector3(position, 14.5f, -0.51f);
+        listLife.Add(life);
+        GameObject whiteLife = (GameObject)Instantiate(Resources.Load("life_w"));
+        whiteLife.transform.position = new Vector3(position, 14.5f, -0.5f);
     }
 
     //Get one item life
@@ -585,15 +585,15 @@ public class LevelManager : MonoBehaviour {
     public void ClearObstacle()
     {
         // Obstacles are the objects tagged "Enemy" and "Dog".
-        GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
-        for (int i=0; i < enemys.Length; i++)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        for (int i=0; i < enemies.Length; i++)
         {
-            Destroy(enemys[i]);
+            Destroy(enemies[i]);
         }
-        GameObject[] lights = GameObject.FindGameObjectsWithTag("Dog");
-        for (int i = 0; i < lights.Length; i++)
+        GameObject[] dogs = GameObject.FindGameObjectsWithTag("Dog");
+        for (int i = 0; i < dogs.Length; i++)
         {
-            Destroy(lights[i]);
+            Destroy(dogs[i]);
         }
     }
 
