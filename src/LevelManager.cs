@@ -352,7 +352,7 @@ public class LevelManager : MonoBehaviour {
     public void IncreaseLife()
     {
         // Lives are capped at 5, the number of heart slots.
-        if (currentLife < 5)
+        if (currentLife < maxLife)
         {
             currentLife += 1;
             updateLife();
@@ -506,63 +506,51 @@ public class LevelManager : MonoBehaviour {
         {
             if (position == 0)
             {
-                GameObject newLevel = (GameObject)Instantiate(level0, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level0, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 1)
             {
-                GameObject newLevel = (GameObject)Instantiate(level1, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level1, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 2)
             {
-                GameObject newLevel = (GameObject)Instantiate(level2, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level2, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 3)
             {
-                GameObject newLevel = (GameObject)Instantiate(level3, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level3, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 4)
             {
-                GameObject newLevel = (GameObject)Instantiate(level4, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level4, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 5)
             {
-                GameObject newLevel = (GameObject)Instantiate(level5, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level5, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 6)
             {
-                GameObject newLevel = (GameObject)Instantiate(level6, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level6, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 7)
             {
-                GameObject newLevel = (GameObject)Instantiate(level7, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level7, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 8)
             {
-                GameObject newLevel = (GameObject)Instantiate(level8, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level8, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 9)
             {
-                GameObject newLevel = (GameObject)Instantiate(level9, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level9, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 10)
             {
-                GameObject newLevel = (GameObject)Instantiate(level10, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level10, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
             else if (position == 11)
             {
-                GameObject newLevel = (GameObject)Instantiate(level11, new Vector3(0, -15.14f, -0.1f), transform.rotation);
-                levelActive = newLevel;
+                levelActive = (GameObject)Instantiate(level11, new Vector3(0, -15.14f, -0.1f), transform.rotation);
             }
         }
     }

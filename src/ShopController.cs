@@ -64,8 +64,7 @@ public class ShopController : MonoBehaviour {
         {
             confirmBuyItem.SetActive(false);
         }
-        string coinShow = "$ " + coin.ToString();
-        textCoin.text = coinShow;
+        textCoin.text = "$ " + coin.ToString();
 
         int item1 = CryptoPlayerPrefs.GetInt("item1");
         if (item1 == 1)
@@ -109,7 +108,7 @@ public class ShopController : MonoBehaviour {
         if (coin < (int)listPrice[i])
         {
             notEnoughCoin.SetActive(true);
-            return false; ;
+            return false;
         }
         return true;
     }

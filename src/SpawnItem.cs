@@ -20,7 +20,6 @@ public class SpawnItem : MonoBehaviour {
 	}
 	void Spawn ()
 	{
-		Vector3 item1Start = new Vector3 (22, itemPrefab.transform.localPosition.y, itemPrefab.transform.localPosition.z);
 		// Spawns at this spawner's own position and rotation.
 		Instantiate (itemPrefab, transform.position, transform.rotation);
 	}
